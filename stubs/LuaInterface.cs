@@ -30,8 +30,8 @@ namespace LuaInterface
 
 	public class LuaState : IDisposable
 	{
-		// Class tables keep their functions raw; getters, setters and the base class stand in
-		// tables of their own, so a lookup walks up the bases without any metatable of its own.
+		// Class tables hold their functions raw; each class's getters, setters and base are kept
+		// in side tables, so a lookup walks up the bases with raw reads alone.
 		const string Runtime = @"
 local E, gets, sets, bases = {}, {}, {}, {}
 local function check(...)
