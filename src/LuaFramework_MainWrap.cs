@@ -58,11 +58,11 @@ public class LuaFramework_MainWrap
 	private static int Lua_ToString(IntPtr L)
 	{
 		// There is no try block here; a nil receiver gives nil instead of an error.
-		object ojb = ToLua.ToObject(L, 1);
+		object obj = ToLua.ToObject(L, 1);
 		int result;
-		if (ojb != null)
+		if (obj != null)
 		{
-			LuaDLL.lua_pushstring(L, ojb.ToString());
+			LuaDLL.lua_pushstring(L, obj.ToString());
 			result = 1;
 		}
 		else
