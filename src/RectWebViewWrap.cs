@@ -111,7 +111,7 @@ public class RectWebViewWrap
 			RectWebView rectWebView = (RectWebView)obj;
 			float num = rectWebView.canvas_width;
 			// Lua numbers are doubles, so the float widens without loss.
-			LuaDLL.lua_pushnumber(L, (double)num);
+			LuaDLL.lua_pushnumber(L, num);
 			result = 1;
 		}
 		catch (Exception e)
@@ -131,7 +131,7 @@ public class RectWebViewWrap
 			obj = ToLua.ToObject(L, 1);
 			RectWebView rectWebView = (RectWebView)obj;
 			float num = rectWebView.canvas_height;
-			LuaDLL.lua_pushnumber(L, (double)num);
+			LuaDLL.lua_pushnumber(L, num);
 			result = 1;
 		}
 		catch (Exception e)
