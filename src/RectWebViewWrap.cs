@@ -109,9 +109,9 @@ public class RectWebViewWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			RectWebView rectWebView = (RectWebView)obj;
-			float num = rectWebView.canvas_width;
+			float canvas_width = rectWebView.canvas_width;
 			// Lua numbers are doubles, so the float widens without loss.
-			LuaDLL.lua_pushnumber(L, num);
+			LuaDLL.lua_pushnumber(L, canvas_width);
 			result = 1;
 		}
 		catch (Exception e)
@@ -130,8 +130,8 @@ public class RectWebViewWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			RectWebView rectWebView = (RectWebView)obj;
-			float num = rectWebView.canvas_height;
-			LuaDLL.lua_pushnumber(L, num);
+			float canvas_height = rectWebView.canvas_height;
+			LuaDLL.lua_pushnumber(L, canvas_height);
 			result = 1;
 		}
 		catch (Exception e)
