@@ -34,7 +34,6 @@ public class LuaFramework_MainWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -45,13 +44,12 @@ public class LuaFramework_MainWrap
 			UnityEngine.Object second = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// Returns 1 because exactly one boolean is left on the stack.
 			LuaDLL.lua_pushboolean(L, first == second);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -59,25 +57,21 @@ public class LuaFramework_MainWrap
 	{
 		// There is no try block here; a nil receiver gives nil instead of an error.
 		object obj = ToLua.ToObject(L, 1);
-		int result;
 		if (obj != null)
 		{
 			LuaDLL.lua_pushstring(L, obj.ToString());
-			result = 1;
 		}
 		else
 		{
 			LuaDLL.lua_pushnil(L);
-			result = 1;
 		}
-		return result;
+		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_Chanel(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			// If index 1 is nil, the cast yields null and the field read throws. The catch then
@@ -85,147 +79,132 @@ public class LuaFramework_MainWrap
 			obj = ToLua.ToObject(L, 1);
 			string m_Chanel = ((LuaFramework.Main)obj).m_Chanel;
 			LuaDLL.lua_pushstring(L, m_Chanel);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_Chanel on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_Chanel on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_BundleMode(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			LuaFramework.BundleMode m_BundleMode = ((LuaFramework.Main)obj).m_BundleMode;
 			// The boxed Enum makes Push send the enum value itself rather than a plain number.
 			ToLua.Push(L, (Enum)m_BundleMode);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_BundleMode on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_BundleMode on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_UpdateMode(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			LuaFramework.UpdateMode m_UpdateMode = ((LuaFramework.Main)obj).m_UpdateMode;
 			ToLua.Push(L, (Enum)m_UpdateMode);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_UpdateMode on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_UpdateMode on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_FirstGameIndex(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			int m_FirstGameIndex = ((LuaFramework.Main)obj).m_FirstGameIndex;
 			LuaDLL.lua_pushinteger(L, m_FirstGameIndex);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_FirstGameIndex on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_FirstGameIndex on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_AppstoreId(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			string m_AppstoreId = ((LuaFramework.Main)obj).m_AppstoreId;
 			LuaDLL.lua_pushstring(L, m_AppstoreId);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstoreId on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstoreId on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_AppstorePayId(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			string m_AppstorePayId = ((LuaFramework.Main)obj).m_AppstorePayId;
 			LuaDLL.lua_pushstring(L, m_AppstorePayId);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstorePayId on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstorePayId on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_LoadOrder(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			string m_LoadOrder = ((LuaFramework.Main)obj).m_LoadOrder;
 			LuaDLL.lua_pushstring(L, m_LoadOrder);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_LoadOrder on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_LoadOrder on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_m_RemovePortal(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			int m_RemovePortal = ((LuaFramework.Main)obj).m_RemovePortal;
 			LuaDLL.lua_pushinteger(L, m_RemovePortal);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_RemovePortal on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_RemovePortal on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	/// <summary>
@@ -243,7 +222,6 @@ public class LuaFramework_MainWrap
 	private static int set_m_Chanel(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -251,20 +229,18 @@ public class LuaFramework_MainWrap
 			string m_Chanel = ToLua.CheckString(L, 2);
 			main.m_Chanel = m_Chanel;
 			// Setters return 0 because field assignment gives no value back to Lua.
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_Chanel on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_Chanel on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_BundleMode(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -272,40 +248,36 @@ public class LuaFramework_MainWrap
 			// CheckObject raises a Lua error unless argument 2 is a BundleMode value.
 			LuaFramework.BundleMode m_BundleMode = (LuaFramework.BundleMode)ToLua.CheckObject(L, 2, typeof(LuaFramework.BundleMode));
 			main.m_BundleMode = m_BundleMode;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_BundleMode on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_BundleMode on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_UpdateMode(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			LuaFramework.Main main = (LuaFramework.Main)obj;
 			LuaFramework.UpdateMode m_UpdateMode = (LuaFramework.UpdateMode)ToLua.CheckObject(L, 2, typeof(LuaFramework.UpdateMode));
 			main.m_UpdateMode = m_UpdateMode;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_UpdateMode on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_UpdateMode on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_FirstGameIndex(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -314,80 +286,72 @@ public class LuaFramework_MainWrap
 			// -1.5 stores -1.
 			int m_FirstGameIndex = (int)LuaDLL.luaL_checknumber(L, 2);
 			main.m_FirstGameIndex = m_FirstGameIndex;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_FirstGameIndex on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_FirstGameIndex on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_AppstoreId(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			LuaFramework.Main main = (LuaFramework.Main)obj;
 			string m_AppstoreId = ToLua.CheckString(L, 2);
 			main.m_AppstoreId = m_AppstoreId;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstoreId on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstoreId on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_AppstorePayId(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			LuaFramework.Main main = (LuaFramework.Main)obj;
 			string m_AppstorePayId = ToLua.CheckString(L, 2);
 			main.m_AppstorePayId = m_AppstorePayId;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstorePayId on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_AppstorePayId on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_LoadOrder(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
 			LuaFramework.Main main = (LuaFramework.Main)obj;
 			string m_LoadOrder = ToLua.CheckString(L, 2);
 			main.m_LoadOrder = m_LoadOrder;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_LoadOrder on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_LoadOrder on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_RemovePortal(IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = ToLua.ToObject(L, 1);
@@ -395,32 +359,29 @@ public class LuaFramework_MainWrap
 			// The same truncation applies here: 1.9 stores 1.
 			int m_RemovePortal = (int)LuaDLL.luaL_checknumber(L, 2);
 			main.m_RemovePortal = m_RemovePortal;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_RemovePortal on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, (obj == null) ? "attempt to index m_RemovePortal on a nil value" : e.Message);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int set_m_ConfForLua(IntPtr L)
 	{
-		int result;
 		try
 		{
 			// Argument 1 is the receiver Lua passes for field assignment. Only the value at index
 			// 2 is used, because the field is static.
 			string m_ConfForLua = ToLua.CheckString(L, 2);
 			LuaFramework.Main.m_ConfForLua = m_ConfForLua;
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
 			// No nil-receiver message is built, since no instance is touched.
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 }

@@ -25,7 +25,6 @@ public class PushManagerWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int NotificationMessage(IntPtr L)
 	{
-		int result;
 		try
 		{
 			// The count includes the PushManager itself at index 1, so scripts call this with
@@ -38,21 +37,19 @@ public class PushManagerWrap
 			int minPCount = (int)LuaDLL.luaL_checknumber(L, 4);
 			bool value = LuaDLL.luaL_checkboolean(L, 5);
 			pushManager.NotificationMessage(text, delaySecond, minPCount, value);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
 			// A managed exception becomes a Lua error here instead of unwinding through the native
 			// call.
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int IOSNotificationMessage(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 4);
@@ -63,38 +60,34 @@ public class PushManagerWrap
 			DateTime dateTime = (DateTime)ToLua.CheckObject(L, 3, typeof(DateTime));
 			bool value = LuaDLL.luaL_checkboolean(L, 4);            
             pushManager.IOSNotificationMessage(content, dateTime, value);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int GetDeviceToken(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
 			PushManager pushManager = (PushManager)ToLua.CheckObject(L, 1, typeof(PushManager));
 			string deviceToken = pushManager.GetDeviceToken();
 			LuaDLL.lua_pushstring(L, deviceToken);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int AddNotificationMessage(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 5);
@@ -104,19 +97,17 @@ public class PushManagerWrap
 			int minPCount = (int)LuaDLL.luaL_checknumber(L, 4);
 			bool value = LuaDLL.luaL_checkboolean(L, 5);
 			pushManager.AddNotificationMessage(text, delaySecond, minPCount, value);
-			result = 0;
+			return 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int op_Equality(IntPtr L)
 	{
-		int result;
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
@@ -127,13 +118,12 @@ public class PushManagerWrap
 			// Unity's overloaded equality treats a destroyed object as equal to nil.
 			bool value = x == y;
 			LuaDLL.lua_pushboolean(L, value);
-			result = 1;
+			return 1;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, null);
+			return LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
