@@ -1,6 +1,4 @@
 public class PageViewWrap {
-    public PageViewWrap() {
-    }
     /// <summary>
     /// Registers PageView under MonoBehaviour as its base, so Lua lookups fall through to inherited
     /// members. Index gets no setter, which makes it read-only from Lua.
